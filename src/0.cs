@@ -5,9 +5,43 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
+using BradaTo.Classes;
+using BradaTo.DataClasses;
 
 namespace BradaTo
 {
+    /// <summary>
+    /// Lists the products and charts the daily sales and the countries of all products together.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        private ProductService productService = new ProductService();
+        private ProductCollection products = new ProductCollection();
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            productService.LoadProducts(productService.Connection, products);
+            ProductList.ItemsSource = products;
+            Product2 allProducts = new Product2 { Id = -1 };
+            SalesChart.DataContext = productService.GetDailySales(allProducts, productService.Connection);
+            CountryLegend.DataContext = productService.GetCountrySales(allProducts, productService.Connection);
+        }
+
+        /// <summary>
+        /// The reminder needs a shown owner, so it waits for Loaded.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (new BradaToLicense().Active == false)
+            {
+                LicenseReminderWindow reminder = new LicenseReminderWindow();
+                reminder.Owner = this;
+                reminder.ShowDialog();
+            }
+        }
+    }
+
     public partial class ArticlePreviewWindow : Window
     {
         public ArticlePreviewWindow()

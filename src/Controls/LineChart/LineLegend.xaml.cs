@@ -66,8 +66,12 @@ namespace BradaTo.Controls.LineChart
             RefreshView();
         }
 
+        /// <summary>
+        /// Regenerates the legend's items, so their texts are converted again.
+        /// </summary>
         private void RefreshView()
         {
+            legend.Items.Refresh();
         }
 
 

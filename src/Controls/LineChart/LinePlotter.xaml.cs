@@ -256,7 +256,7 @@ namespace BradaTo.Controls.LineChart
                     canvas.Children.Add(lvert);
                     
                     TextBlock tb = new TextBlock();
-                    tb.Text = CodecHelper.fxnConvertWND_To_StrDate(orderDay.Date).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern);
+                    tb.Text = CodecHelper.IntToDate(orderDay.Date).ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern);
                     tb.Foreground = Brushes.Gray;
                     canvas.Children.Add(tb);
                     tb.SetValue(Canvas.LeftProperty, XX * X + 3);
@@ -313,10 +313,10 @@ namespace BradaTo.Controls.LineChart
                 el.Fill = new SolidColorBrush(cBTo);
 
                 el.Stroke = Brushes.AliceBlue;
-                el.ToolTip = new ToolTip();
+                el.ToolTip = new ToolTip { Content = FindResource("pointToolTip") };
                 el.ToolTipOpening += new ToolTipEventHandler(EllipseToolTipOpening);
                 // The data item rides on Tag so the tooltip can take it as its DataContext when it
-                // opens.
+                // opens; its content, a new copy of the pointToolTip resource, shows that day.
                 el.Tag = item.Tag;
                 canvas.Children.Add(el);
                 el.SetValue(Canvas.LeftProperty, item.X - 5);
