@@ -467,7 +467,7 @@ namespace BradaTo
 							double.TryParse(dataTable4.Rows[0].ItemArray[1].ToString(), out result2);
 							result += (int)item5.Count;
 							result2 += item5.Amount;
-							string sQuery2 = CodecHelper.Decode("aPTyBbWZB3SJqZlqP9PAb045/GTbQtGzQCkhINzK2wZ2Z0T52oc6Rg==") + result.ToString() + CodecHelper.Decode("ue8t2NC6eUMjDZJfZWvsdg==") + result2.ToString() + CodecHelper.Decode("SdotWXjLNUj4x6iy10gBmzPORNVTf6SP") + product.Id.ToString() + CodecHelper.Decode("YLv4ST16syE4vd5QR+nR8g==") + QuoteSqlText(item5.Country.ToString()) + "'";
+							string sQuery2 = CodecHelper.Decode("aPTyBbWZB3SJqZlqP9PAb045/GTbQtGzQCkhINzK2wZ2Z0T52oc6Rg==") + result.ToString() + CodecHelper.Decode("ue8t2NC6eUMjDZJfZWvsdg==") + result2.ToString() + CodecHelper.Decode("SdotWXjLNUj4x6iy10gBmzPORNVTf6SP") + product.Id.ToString() + CodecHelper.Decode("YLv4ST16syE4vd5QR+nR8g==") + QuoteSqlText(item5.Country.Trim()) + "'";
 							Db.ExecuteNonQuery(sQuery2);
 						}
 						else
@@ -607,8 +607,8 @@ namespace BradaTo
 
 		/// <summary>
 		/// Rebuilds orders from the query table in row order. With excludeRefunded, a Refunded or
-		/// Chargeback row removes an earlier row with the same OrderId that is already in the list,
-		/// and only Complete orders are kept. Without it, every row is added.
+		/// Chargeback row removes a row with the same OrderId, whether that row came earlier or
+		/// comes later, and only Complete orders are kept. Without it, every row is added.
 		/// </summary>
 		public void FillOrders(DataTable Dt, ObservableCollection<Order> orders, bool excludeRefunded)
 		{
@@ -617,6 +617,7 @@ namespace BradaTo
 			{
 				return;
 			}
+			List<string> refundedBeforeOrder = new List<string>();
 			for (int i = 0; i < Dt.Rows.Count; i++)
 			{
 				Order order = new Order();
@@ -657,14 +658,20 @@ namespace BradaTo
 					{
 						// Only the first match is removed, and the loop must stop right after
 						// Remove because the collection is being enumerated. A refund that comes
-						// before its order in row order finds nothing to remove.
+						// before its order in row order finds nothing to remove, so it is kept
+						// until that order comes.
+						bool removed = false;
 						foreach (Order item in orders)
 						{
 							if (item.OrderId == order.OrderId)
 							{
-								orders.Remove(item);
+								removed = orders.Remove(item);
 								break;
 							}
+						}
+						if (!removed)
+						{
+							refundedBeforeOrder.Add(order.OrderId);
 						}
 					}
 					if (!excludeRefunded)
@@ -674,7 +681,7 @@ namespace BradaTo
 				}
 				else if (excludeRefunded)
 				{
-					if ("Complete" == order.Status)
+					if ("Complete" == order.Status && !refundedBeforeOrder.Remove(order.OrderId))
 					{
 						orders.Add(order);
 					}
@@ -697,8 +704,8 @@ namespace BradaTo
 			{
 				sQuery = sQuery + CodecHelper.Decode("blbEOiYxgPpNqqhH/+QeaxaBJoXBNS49") + productId + "'";
 			}
-			// Newest first. FillOrders removes a refunded order only if the order came earlier in
-			// row order, so the order of rows affects which orders survive.
+			// Newest first. FillOrders removes a refunded order whether its refund comes before or
+			// after it in row order.
 			sQuery += "  order by `date` desc";
 			string sQuery2 = sQuery + ";";
 			DataTable dt = Db.ExecuteQuery(sQuery2);

@@ -102,8 +102,9 @@ namespace BradaTo.Tests
                 "B", "Complete", "20240302",
                 "C", "Pending", "20240303",
                 "A", "Refunded", "20240304",
-                "D", "Chargeback", "20240305",
-                "D", "Complete", "20240306"), orders, true);
+                "D", "Complete", "20240305",
+                "E", "Chargeback", "20240307",
+                "E", "Complete", "20240306"), orders, true);
 
             Assert.Equal(new[] { "B", "D" }, new[] { orders[0].OrderId, orders[1].OrderId });
             Assert.Equal(2, orders.Count);
