@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Collections;
 using System.ComponentModel;
 using System.Collections.Specialized;
 using System.Windows.Data;
@@ -41,6 +42,18 @@ namespace BradaTo.Controls.LineChart
         }
         private void DataContextChangedHandler(object sender, DependencyPropertyChangedEventArgs e)
         {
+            // The old collection and its items are let go, so they no longer refresh this legend.
+            if (e.OldValue is INotifyCollectionChanged)
+            {
+                ((INotifyCollectionChanged)e.OldValue).CollectionChanged -= BoundCollectionChanged;
+            }
+            if (e.OldValue is IEnumerable)
+            {
+                foreach (object item in (IEnumerable)e.OldValue)
+                {
+                    if (item is INotifyPropertyChanged) ((INotifyPropertyChanged)item).PropertyChanged -= itemPropertyChanged;
+                }
+            }
             // Only a collection that raises change events is watched for adds and removes, but its
             // items are scanned below either way.
             if (DataContext is INotifyCollectionChanged)
@@ -89,6 +102,8 @@ namespace BradaTo.Controls.LineChart
                 if (item is INotifyPropertyChanged)
                 {
                     INotifyPropertyChanged pn = (INotifyPropertyChanged)item;
+                    // Hooked once, however often the collection is rescanned.
+                    pn.PropertyChanged -= itemPropertyChanged;
                     pn.PropertyChanged += new PropertyChangedEventHandler(itemPropertyChanged);
                 }
             }

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Data;
 using System.Collections.Specialized;
+using System.Collections;
 using System.Collections.Generic;
 using BradaTo.DataClasses;
 using System.Globalization;
@@ -28,7 +29,7 @@ namespace BradaTo.Controls.LineChart
             set { LineChartControl.SetColorSelector(this, value); }
         }
 
-        public static readonly DependencyProperty HoleSizeProperty = DependencyProperty.Register("HoleSizeProperty",
+        public static readonly DependencyProperty HoleSizeProperty = DependencyProperty.Register("HoleSize",
             typeof(double), typeof(LinePlotter), new UIPropertyMetadata(0.0d));
 
         public double HoleSize
@@ -65,6 +66,18 @@ namespace BradaTo.Controls.LineChart
 
         private void DataContextChangedHandler(object sender, DependencyPropertyChangedEventArgs e)
         {
+            // The old collection and its items are let go, so they no longer redraw this plotter.
+            if (e.OldValue is INotifyCollectionChanged)
+            {
+                ((INotifyCollectionChanged)e.OldValue).CollectionChanged -= BoundCollectionCahnged;
+            }
+            if (e.OldValue is IEnumerable)
+            {
+                foreach (object item in (IEnumerable)e.OldValue)
+                {
+                    if (item is INotifyPropertyChanged) ((INotifyPropertyChanged)item).PropertyChanged -= ItemPropertyChanged;
+                }
+            }
             if (DataContext is INotifyCollectionChanged)
             {
                 INotifyCollectionChanged incc =
@@ -95,6 +108,8 @@ namespace BradaTo.Controls.LineChart
                 if (item is INotifyPropertyChanged)
                 {
                     INotifyPropertyChanged pn = (INotifyPropertyChanged)item;
+                    // Hooked once, however often the collection is rescanned.
+                    pn.PropertyChanged -= ItemPropertyChanged;
                     pn.PropertyChanged += new PropertyChangedEventHandler(ItemPropertyChanged);
                 }
             }

@@ -9,7 +9,7 @@ namespace BradaTo.Controls.PieChart
     public class IndexedColorSelector : DependencyObject, IColorSelector
     {
         public static readonly DependencyProperty BrushesProperty =
-            DependencyProperty.Register("BrushesProperty",
+            DependencyProperty.Register("Brushes",
             typeof(Brush[]),
             typeof(IndexedColorSelector),
             new UIPropertyMetadata(null));
