@@ -7,8 +7,7 @@ using System.Windows.Controls;
 using BradaTo.Controls.PieChart;
 using System.Windows.Shapes;
 
-namespace BradaTo.
-    Converters
+namespace BradaTo.Converters
 {
     /// <summary>
     /// Expects the legend swatch Rectangle itself as the value, not a color. Its Tag holds the data
