@@ -66,9 +66,8 @@ namespace BradaTo
 		{
 			string text = CountryListSource.CountryLookup;
 			text = text.Replace("\r", "");
-			string[] array = text.Split('\n');
-			string[] array2 = array;
-			foreach (string item in array2)
+			string[] lines = text.Split('\n');
+			foreach (string item in lines)
 			{
 				CountryLookup.Add(item);
 			}
@@ -118,16 +117,16 @@ namespace BradaTo
 		public void loadEventsFormDB(Database Db, Product2 product, ProductCollection products)
 		{
 			product.productEvents.Clear();
-			string moveQuery = "";
+			string sQuery = "";
 			if (-1 == product.Id)
 			{
-				moveQuery = CodecHelper.Decode("ewfnH/TNrGmiKk0BY+Bj0747vcq/Dw2iECagM9mfxQpKzn/e3SEuR6MXbhV+5wq4xndsWa9sbEt2Z0T52oc6Rg==");
+				sQuery = CodecHelper.Decode("ewfnH/TNrGmiKk0BY+Bj0747vcq/Dw2iECagM9mfxQpKzn/e3SEuR6MXbhV+5wq4xndsWa9sbEt2Z0T52oc6Rg==");
 			}
 			else
 			{
-				moveQuery = CodecHelper.Decode("ewfnH/TNrGmiKk0BY+Bj0+r7YfIphf5qgMRms5ED8hmZBxnpIi4TqO1DkDi/EQ4NTX1RIG81/+12Z0T52oc6Rg==") + product.Id.ToString() + CodecHelper.Decode("R2LKM+inSKEhVJyH1guqK+4CFNRmld5QRonyKnggeXNXfuTw8Jnu6w==");
+				sQuery = CodecHelper.Decode("ewfnH/TNrGmiKk0BY+Bj0+r7YfIphf5qgMRms5ED8hmZBxnpIi4TqO1DkDi/EQ4NTX1RIG81/+12Z0T52oc6Rg==") + product.Id.ToString() + CodecHelper.Decode("R2LKM+inSKEhVJyH1guqK+4CFNRmld5QRonyKnggeXNXfuTw8Jnu6w==");
 			}
-			DataTable dataTable = Db.ExecuteQuery(moveQuery);
+			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			// A null table and an empty table both leave the event list empty.
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -139,7 +138,7 @@ namespace BradaTo
 					MarketingEvent item = new MarketingEvent
 					{
 						id = int.Parse(dataTable.Rows[i].ItemArray[0].ToString()),
-						isChecked = (("0" != dataTable.Rows[i].ItemArray[1].ToString()) ? true : false),
+						isChecked = "0" != dataTable.Rows[i].ItemArray[1].ToString(),
 						productId = int.Parse(dataTable.Rows[i].ItemArray[2].ToString()),
 						productName = FindProductById(int.Parse(dataTable.Rows[i].ItemArray[2].ToString()), products).Name,
 						eventName = dataTable.Rows[i].ItemArray[3].ToString(),
@@ -213,23 +212,22 @@ namespace BradaTo
 		public int[] GetLast30DaySales(int productId, Database Db)
 		{
 			int[] result = new int[30];
-			DateTime dateTime = DateTime.Now.AddDays(-30.0);
+			DateTime startDay = DateTime.Now.AddDays(-30.0);
 			// Dates are stored as yyyyMMdd integers, e.g. 15 March 2024 becomes 20240315. That
 			// keeps numeric comparison in date order.
-			int num = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
-			int num2 = dateTime.Year * 10000 + dateTime.Month * 100 + dateTime.Day;
-			Database db = Db;
+			int today = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
+			int startDate = startDay.Year * 10000 + startDay.Month * 100 + startDay.Day;
 			string[] array = new string[7]
 			{
 				CodecHelper.Decode("ewfnH/TNrGnlTGxHicT7eOUml63HcQGZDoe71ZmmhnKUqLR2r3eMg3ZnRPnahzpG"),
-				num.ToString(),
+				today.ToString(),
 				CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg=="),
-				num2.ToString(),
+				startDate.ToString(),
 				CodecHelper.Decode("p5WyUlxgJwgMYbutg6bY3Kepzhx+dzJd"),
 				productId.ToString(),
 				CodecHelper.Decode("GpTCibMZJK4=")
 			};
-			DataTable dataTable = db.ExecuteQuery(string.Concat(array));
+			DataTable dataTable = Db.ExecuteQuery(string.Concat(array));
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
 				for (int i = 0; i < dataTable.Rows.Count; i++)
@@ -241,10 +239,10 @@ namespace BradaTo
 					int month = int.Parse(s.Substring(4, 2));
 					int day = int.Parse(s.Substring(6, 2));
 					DateTime value = new DateTime(year, month, day);
-					int num3 = 30 - (DateTime.Now - value).Days;
-					if (0 <= num3 && num3 < result.Length)
+					int slot = 30 - (DateTime.Now - value).Days;
+					if (0 <= slot && slot < result.Length)
 					{
-						result[num3] = int.Parse(dataTable.Rows[i].ItemArray[2].ToString());
+						result[slot] = int.Parse(dataTable.Rows[i].ItemArray[2].ToString());
 					}
 				}
 			}
@@ -264,43 +262,35 @@ namespace BradaTo
 				// 101 marks the start of this stage before any row count is known.
 				worker.ReportProgress(101);
 			}
-			Database bg = Db;
-			string[] array = new string[5]
+			string[] startDateQuery = new string[5]
 			{
 				CodecHelper.Decode("HOxQLqYHrOXy+fplfr6aKg=="),
 				")",
 				CodecHelper.Decode("OS6IQtkMfvPi0PIzZC3qBYJo0+DedhB5TX1RIG81/+12Z0T52oc6Rg=="),
-				null,
-				null
+				product.Id.ToString(),
+				"';"
 			};
-			int id = product.Id;
-			array[3] = id.ToString();
-			array[4] = "';";
-			DataTable dataTable = bg.ExecuteQuery(string.Concat(array));
+			DataTable startDateTable = Db.ExecuteQuery(string.Concat(startDateQuery));
 			// No date row means no orders to aggregate, so nothing is written.
-			if (dataTable == null || dataTable.Rows.Count == 0)
+			if (startDateTable == null || startDateTable.Rows.Count == 0)
 			{
 				return;
 			}
-			string startDate = dataTable.Rows[0].ItemArray[0].ToString();
-			Database bg2 = Db;
-			string[] array2 = new string[5]
+			string startDate = startDateTable.Rows[0].ItemArray[0].ToString();
+			string[] finishDateQuery = new string[5]
 			{
 				CodecHelper.Decode("HOxQLqYHrOUCam2kEGg2Jg=="),
 				")",
 				CodecHelper.Decode("OS6IQtkMfvPi0PIzZC3qBYJo0+DedhB5TX1RIG81/+12Z0T52oc6Rg=="),
-				null,
-				null
+				product.Id.ToString(),
+				"';"
 			};
-			id = product.Id;
-			array2[3] = id.ToString();
-			array2[4] = "';";
-			DataTable dataTable2 = bg2.ExecuteQuery(string.Concat(array2));
-			if (dataTable2 == null || dataTable2.Rows.Count == 0)
+			DataTable finishDateTable = Db.ExecuteQuery(string.Concat(finishDateQuery));
+			if (finishDateTable == null || finishDateTable.Rows.Count == 0)
 			{
 				return;
 			}
-			string finishDate = dataTable2.Rows[0].ItemArray[0].ToString();
+			string finishDate = finishDateTable.Rows[0].ItemArray[0].ToString();
 			// An empty start or finish date means there are no orders for this product.
 			if ("" == finishDate || "" == startDate)
 			{
@@ -314,11 +304,11 @@ namespace BradaTo
 			int.Parse(finishDate.Substring(0, 4));
 			int.Parse(finishDate.Substring(4, 2));
 			int.Parse(finishDate.Substring(6, 2));
-			List<CountryStat> list = new List<CountryStat>();
+			List<CountryStat> countryStatList = new List<CountryStat>();
 			List<DailyStat> dateStatList = new List<DailyStat>();
 			List<int> eventStatList = new List<int>();
 			int countProgressSteps = -1;
-			string[] array3 = new string[7]
+			string[] ordersQuery = new string[7]
 			{
 				CodecHelper.Decode("Y7pIXs2r8gn6XVyYRRAYmf3ALEYeWnifP/H+UOU9YkwY/gLbguvSyBRKYlnP8GGp3uInAdrtQQ5sJzL/p1zoGEOPUadAjG8D"),
 				finishDate,
@@ -328,14 +318,13 @@ namespace BradaTo
 				product.Id.ToString(),
 				CodecHelper.Decode("GpTCibMZJK4=")
 			};
-			string sQuery = string.Concat(array3);
-			DataTable dataTable3 = Db.ExecuteQuery(sQuery);
-			if (dataTable3 != null && 0 < dataTable3.Rows.Count)
+			DataTable ordersTable = Db.ExecuteQuery(string.Concat(ordersQuery));
+			if (ordersTable != null && 0 < ordersTable.Rows.Count)
 			{
 				// Each row is weighted at four steps for this first pass, so the loop's progress
 				// stays within 100–125. The total is recomputed after the pass.
-				countProgressSteps = dataTable3.Rows.Count * 4;
-				for (int i = 0; i < dataTable3.Rows.Count; i++)
+				countProgressSteps = ordersTable.Rows.Count * 4;
+				for (int i = 0; i < ordersTable.Rows.Count; i++)
 				{
 					if (worker != null)
 					{
@@ -347,149 +336,147 @@ namespace BradaTo
 					bool anyMatchingValuesFound = false;
 					// Trimmed for the comparison, but a new CountryStat stores the untrimmed
 					// value. The country queries below trim again before use.
-					string text = dataTable3.Rows[i].ItemArray[2].ToString().Trim();
-					foreach (CountryStat item in list)
+					string country = ordersTable.Rows[i].ItemArray[2].ToString().Trim();
+					foreach (CountryStat countryStat in countryStatList)
 					{
-						if (item.Country.Equals(text))
+						if (countryStat.Country.Equals(country))
 						{
-							item.Count += int.Parse(dataTable3.Rows[i].ItemArray[0].ToString());
-							item.Amount += double.Parse(dataTable3.Rows[i].ItemArray[1].ToString());
+							countryStat.Count += int.Parse(ordersTable.Rows[i].ItemArray[0].ToString());
+							countryStat.Amount += double.Parse(ordersTable.Rows[i].ItemArray[1].ToString());
 							anyMatchingValuesFound = true;
 							// Each row adds its column-4 id to eventStatList in both the country
 							// pass and the date pass, so ids appear more than once. Sorting below
 							// groups them so each is sent only once.
-							eventStatList.Add(int.Parse(dataTable3.Rows[i].ItemArray[4].ToString()));
+							eventStatList.Add(int.Parse(ordersTable.Rows[i].ItemArray[4].ToString()));
 							break;
 						}
 					}
 					if (!anyMatchingValuesFound)
 					{
-						CountryStat item2 = new CountryStat
+						CountryStat newCountryStat = new CountryStat
 						{
-							Country = dataTable3.Rows[i].ItemArray[2].ToString(),
-							Count = int.Parse(dataTable3.Rows[i].ItemArray[0].ToString()),
-							Amount = double.Parse(dataTable3.Rows[i].ItemArray[1].ToString())
+							Country = ordersTable.Rows[i].ItemArray[2].ToString(),
+							Count = int.Parse(ordersTable.Rows[i].ItemArray[0].ToString()),
+							Amount = double.Parse(ordersTable.Rows[i].ItemArray[1].ToString())
 						};
-						list.Add(item2);
-						eventStatList.Add(int.Parse(dataTable3.Rows[i].ItemArray[4].ToString()));
+						countryStatList.Add(newCountryStat);
+						eventStatList.Add(int.Parse(ordersTable.Rows[i].ItemArray[4].ToString()));
 					}
 					bool anyDateValuesFound = false;
-					int num = int.Parse(dataTable3.Rows[i].ItemArray[3].ToString());
+					int date = int.Parse(ordersTable.Rows[i].ItemArray[3].ToString());
 					foreach (DailyStat dateStatsItem in dateStatList)
 					{
-						if (dateStatsItem.Date == num)
+						if (dateStatsItem.Date == date)
 						{
-							dateStatsItem.Count += int.Parse(dataTable3.Rows[i].ItemArray[0].ToString());
-							dateStatsItem.Amount += double.Parse(dataTable3.Rows[i].ItemArray[1].ToString());
+							dateStatsItem.Count += int.Parse(ordersTable.Rows[i].ItemArray[0].ToString());
+							dateStatsItem.Amount += double.Parse(ordersTable.Rows[i].ItemArray[1].ToString());
 							anyDateValuesFound = true;
-							eventStatList.Add(int.Parse(dataTable3.Rows[i].ItemArray[4].ToString()));
+							eventStatList.Add(int.Parse(ordersTable.Rows[i].ItemArray[4].ToString()));
 							break;
 						}
 					}
 					if (!anyDateValuesFound)
 					{
-						DailyStat item3 = new DailyStat
+						DailyStat newDailyStat = new DailyStat
 						{
-							Date = int.Parse(dataTable3.Rows[i].ItemArray[3].ToString()),
-							Count = int.Parse(dataTable3.Rows[i].ItemArray[0].ToString()),
-							Amount = double.Parse(dataTable3.Rows[i].ItemArray[1].ToString())
+							Date = int.Parse(ordersTable.Rows[i].ItemArray[3].ToString()),
+							Count = int.Parse(ordersTable.Rows[i].ItemArray[0].ToString()),
+							Amount = double.Parse(ordersTable.Rows[i].ItemArray[1].ToString())
 						};
-						dateStatList.Add(item3);
-						eventStatList.Add(int.Parse(dataTable3.Rows[i].ItemArray[4].ToString()));
+						dateStatList.Add(newDailyStat);
+						eventStatList.Add(int.Parse(ordersTable.Rows[i].ItemArray[4].ToString()));
 					}
 				}
 				// The real step count: first-pass rows, event ids, daily rows and country rows.
-				// num2 tracks how many steps are already done, so progress keeps rising across the
-				// phases.
-				countProgressSteps = dataTable3.Rows.Count + eventStatList.Count + dateStatList.Count + list.Count;
-				int num2 = dataTable3.Rows.Count;
-				// Sorting puts equal ids side by side, so comparing with the previous id (num3)
-				// skips duplicates without a set.
+				// stepsDone tracks how many steps are already done, so progress keeps rising across
+				// the phases.
+				countProgressSteps = ordersTable.Rows.Count + eventStatList.Count + dateStatList.Count + countryStatList.Count;
+				int stepsDone = ordersTable.Rows.Count;
+				// Sorting puts equal ids side by side, so comparing with previousEventId skips
+				// duplicates without a set.
 				eventStatList.Sort();
-				int num3 = -1;
+				int previousEventId = -1;
 				for (int j = 0; j < eventStatList.Count; j++)
 				{
 					if (worker != null)
 					{
-						worker.ReportProgress(100 + (num2 + j) * 100 / countProgressSteps);
+						worker.ReportProgress(100 + (stepsDone + j) * 100 / countProgressSteps);
 					}
-					if (num3 != eventStatList[j])
+					if (previousEventId != eventStatList[j])
 					{
 						Db.ExecuteNonQuery(CodecHelper.Decode("fKnlQFNjJrIN/j14vJKe5kfrBvof/XEycJZ5nb4vvU0/fVnhqYs2qHZnRPnahzpG") + eventStatList[j].ToString() + "'");
-						num3 = eventStatList[j];
+						previousEventId = eventStatList[j];
 						Thread.Sleep(1);
 					}
 				}
-				num2 += eventStatList.Count;
+				stepsDone += eventStatList.Count;
 				if (0 < dateStatList.Count)
 				{
-					int num4 = 0;
-					foreach (DailyStat item4 in dateStatList)
+					int dailyStep = 0;
+					foreach (DailyStat dailyStat in dateStatList)
 					{
 						// Daily rows are always inserted, never updated. The caller must have
 						// cleared this product's daily data first, or the days are stored twice;
 						// DeleteProductData is one way to do that.
-						string moveQuery = CodecHelper.Decode("lt8WxWeNj2w99Z4ump1ma9jVeaRnPeRzqRWOX1Vu6GlqTkg8KBbKi6ZJIsyTMdaTkQf0eSJ9PbevLO5KxMVOYg==") + ")" + CodecHelper.Decode("7xW7Mev/DIkWgSaFwTUuPQ==") + item4.Date.ToString() + "', '" + product.Id.ToString() + "', '" + item4.Count.ToString() + "', '" + item4.Amount.ToString() + "');";
-						Db.ExecuteNonQuery(moveQuery);
+						string dailyInsert = CodecHelper.Decode("lt8WxWeNj2w99Z4ump1ma9jVeaRnPeRzqRWOX1Vu6GlqTkg8KBbKi6ZJIsyTMdaTkQf0eSJ9PbevLO5KxMVOYg==") + ")" + CodecHelper.Decode("7xW7Mev/DIkWgSaFwTUuPQ==") + dailyStat.Date.ToString() + "', '" + product.Id.ToString() + "', '" + dailyStat.Count.ToString() + "', '" + dailyStat.Amount.ToString() + "');";
+						Db.ExecuteNonQuery(dailyInsert);
 						if (worker != null)
 						{
-							worker.ReportProgress(100 + (num2 + num4++) * 100 / countProgressSteps);
+							worker.ReportProgress(100 + (stepsDone + dailyStep++) * 100 / countProgressSteps);
 						}
 						Thread.Sleep(1);
 					}
-					num2 += num4;
+					stepsDone += dailyStep;
 				}
-				if (0 < list.Count)
+				if (0 < countryStatList.Count)
 				{
-					int num5 = 0;
-					foreach (CountryStat item5 in list)
+					int countryStep = 0;
+					foreach (CountryStat countryStat in countryStatList)
 					{
-						Database db = Db;
-						string[] array4 = new string[5]
+						string[] countryQuery = new string[5]
 						{
 							CodecHelper.Decode("cMZ/eRSU8WMXrJQqV616VW1Yje0WyhMTnxbBnv0GF7Dl6AgnH3Np6Znb/wA5bnEYDGG7rYOm2Nynqc4cfncyXQ=="),
 							product.Id.ToString(),
 							CodecHelper.Decode("YLv4ST16syE4vd5QR+nR8g=="),
-							QuoteSqlText(item5.Country.Trim()),
+							QuoteSqlText(countryStat.Country.Trim()),
 							"'"
 						};
 						// Looks for an existing row for this product and country. If one exists,
 						// the new count and amount are added to it, otherwise a new row is
 						// inserted.
-						DataTable dataTable4 = db.ExecuteQuery(string.Concat(array4));
-						if (dataTable4 != null && 0 < dataTable4.Rows.Count)
+						DataTable countryTable = Db.ExecuteQuery(string.Concat(countryQuery));
+						if (countryTable != null && 0 < countryTable.Rows.Count)
 						{
-							int result = 0;
-							double result2 = 0.0;
+							int count = 0;
+							double amount = 0.0;
 							// TryParse leaves 0 when the stored value is empty or not a number, so
 							// the addition starts from zero instead of throwing.
-							int.TryParse(dataTable4.Rows[0].ItemArray[0].ToString(), out result);
-							double.TryParse(dataTable4.Rows[0].ItemArray[1].ToString(), out result2);
-							result += (int)item5.Count;
-							result2 += item5.Amount;
-							string sQuery2 = CodecHelper.Decode("aPTyBbWZB3SJqZlqP9PAb045/GTbQtGzQCkhINzK2wZ2Z0T52oc6Rg==") + result.ToString() + CodecHelper.Decode("ue8t2NC6eUMjDZJfZWvsdg==") + result2.ToString() + CodecHelper.Decode("SdotWXjLNUj4x6iy10gBmzPORNVTf6SP") + product.Id.ToString() + CodecHelper.Decode("YLv4ST16syE4vd5QR+nR8g==") + QuoteSqlText(item5.Country.Trim()) + "'";
-							Db.ExecuteNonQuery(sQuery2);
+							int.TryParse(countryTable.Rows[0].ItemArray[0].ToString(), out count);
+							double.TryParse(countryTable.Rows[0].ItemArray[1].ToString(), out amount);
+							count += (int)countryStat.Count;
+							amount += countryStat.Amount;
+							string countryUpdate = CodecHelper.Decode("aPTyBbWZB3SJqZlqP9PAb045/GTbQtGzQCkhINzK2wZ2Z0T52oc6Rg==") + count.ToString() + CodecHelper.Decode("ue8t2NC6eUMjDZJfZWvsdg==") + amount.ToString() + CodecHelper.Decode("SdotWXjLNUj4x6iy10gBmzPORNVTf6SP") + product.Id.ToString() + CodecHelper.Decode("YLv4ST16syE4vd5QR+nR8g==") + QuoteSqlText(countryStat.Country.Trim()) + "'";
+							Db.ExecuteNonQuery(countryUpdate);
 						}
 						else
 						{
-							string[] array5 = new string[11]
+							string[] countryInsert = new string[11]
 							{
 								CodecHelper.Decode("u3WHH+Iahmk99Z4ump1ma7nXVrJnoJldtGFiJtl5AP4UAhwC3Sm/36idiBPlJW5v2VV4kllVJQiMxRHtyOWOfg=="),
 								")",
 								CodecHelper.Decode("7xW7Mev/DIkWgSaFwTUuPQ=="),
 								product.Id.ToString(),
 								"', '",
-								QuoteSqlText(item5.Country.Trim()),
+								QuoteSqlText(countryStat.Country.Trim()),
 								"', '",
-								item5.Count.ToString(),
+								countryStat.Count.ToString(),
 								"', '",
-								item5.Amount.ToString(),
+								countryStat.Amount.ToString(),
 								"');"
 							};
-							string sQuery2 = string.Concat(array5);
-							Db.ExecuteNonQuery(sQuery2);
+							Db.ExecuteNonQuery(string.Concat(countryInsert));
 						}
-						worker?.ReportProgress(100 + (num2 + num5++) * 100 / countProgressSteps);
+						worker?.ReportProgress(100 + (stepsDone + countryStep++) * 100 / countProgressSteps);
 						Thread.Sleep(1);
 					}
 				}
