@@ -564,7 +564,7 @@ namespace BradaTo
 				total = result.ToString();
 			}
 			country = GetCountryCode(country);
-			string[] array = new string[9]
+			string[] duplicateQuery = new string[9]
 			{
 				CodecHelper.Decode("z5rYTjgUtxIUSmJZz/Bhqd7iJwHa7UEObMWrsvOwLfFSldgJY0eSMA=="),
 				EscapeSqlString(orderId),
@@ -576,16 +576,16 @@ namespace BradaTo
 				EscapeSqlString(status),
 				"';"
 			};
-			DataTable dataTable = Db.ExecuteQuery(string.Concat(array));
+			DataTable dataTable = Db.ExecuteQuery(string.Concat(duplicateQuery));
 			if (dataTable == null || dataTable.Rows.Count == 0)
 			{
 				// Dates in M/d/yyyy form are rebuilt as yyyy + M + d, e.g. "03/15/2024" becomes
 				// "20240315". Without zero-padded parts the result is not eight digits. Input
 				// without two '/' is stored as given.
-				string[] array2 = date.Split('/');
-				if (2 < array2.Length)
+				string[] dateParts = date.Split('/');
+				if (2 < dateParts.Length)
 				{
-					date = array2[2] + array2[0] + array2[1];
+					date = dateParts[2] + dateParts[0] + dateParts[1];
 				}
 				string text = CodecHelper.Decode("u3WHH+IahmnAS2/1DoGNZVPxy7H21ZKu+MeostdIAZspubXEGlU1qkrPT+wJj6nfSEa3SJMUbRPmYlvNU1IPyymg/MrLFsAPSVfYlfxg+33v0TLMCN321RNVb0tMP4WNDmC6fLbksdqjAV7pRVs1OL77nQ5yH55X2JisVWXx/Pn3ErmtPZE6VsTQSaVmRyMaLl2xy94f0wpQfwso1yxaoA3NrTdBmCNvTEHTTydduvbPrTmaUIb17dLpNR+y2U1ivvRVnay2Eplxy6oXivKLBtYBHtBHl/3sBwtNj01W8GWpbw8t0zq43Cgz+GcbHcRcBsoVShQB2JZwBQBTm0VmrdUlGFQma6ez") + ")" + CodecHelper.Decode("Xon4xiJXa7M=") + "('" + id + "', '" + productId + "', '" + EscapeSqlString(orderId) + "', '" + EscapeSqlString(date) + "', '" + EscapeSqlString(status) + "', '" + EscapeSqlString(referrer) + "', '" + EscapeSqlString(itemId) + "', '" + EscapeSqlString(item) + "', '" + EscapeSqlString(total) + "', '" + EscapeSqlString(quantity) + "', '" + EscapeSqlString(regname) + "', '" + EscapeSqlString(regcode) + "', '" + EscapeSqlString(reginfo) + "', '" + EscapeSqlString(delivered) + "', '" + EscapeSqlString(affiliateFees) + "', '" + EscapeSqlString(user) + "', '" + EscapeSqlString(fname) + "', '" + EscapeSqlString(lname) + "', '" + EscapeSqlString(company) + "', '" + EscapeSqlString(addr1) + "', '" + EscapeSqlString(addr2) + "', '" + EscapeSqlString(city) + "', '" + EscapeSqlString(state) + "', '" + EscapeSqlString(zip) + "', '" + EscapeSqlString(country) + "', '" + EscapeSqlString(phone) + "', '" + EscapeSqlString(email) + "', '0', '" + EscapeSqlString(registrator) + "');";
 				Db.ExecuteNonQuery(text);
@@ -694,8 +694,7 @@ namespace BradaTo
 			// Newest first. FillOrders removes a refunded order whether its refund comes before or
 			// after it in row order.
 			sQuery += "  order by `date` desc";
-			string sQuery2 = sQuery + ";";
-			DataTable dt = Db.ExecuteQuery(sQuery2);
+			DataTable dt = Db.ExecuteQuery(sQuery + ";");
 			FillOrders(dt, orders, true);
 		}
 
@@ -850,8 +849,8 @@ namespace BradaTo
 
 		public void RenameProduct(Product2 product, Database Db)
 		{
-			string moveQuery = CodecHelper.Decode("cRfdJUSkFtP8aE8wUby+6beM7cO0BB95bM9p1jvvsU8=") + EscapeSqlString(product.Name) + CodecHelper.Decode("6jVSaDzSVPWXgMQiE3K83S6jGAdNBi8DFzZQTcLm5U0519St9sTj7wfY844yc4Rg") + product.Id + "';";
-			Db.ExecuteNonQuery(moveQuery);
+			string sQuery = CodecHelper.Decode("cRfdJUSkFtP8aE8wUby+6beM7cO0BB95bM9p1jvvsU8=") + EscapeSqlString(product.Name) + CodecHelper.Decode("6jVSaDzSVPWXgMQiE3K83S6jGAdNBi8DFzZQTcLm5U0519St9sTj7wfY844yc4Rg") + product.Id + "';";
+			Db.ExecuteNonQuery(sQuery);
 		}
 
 		/// <summary>
@@ -867,18 +866,18 @@ namespace BradaTo
 				{
 					continue;
 				}
-				string moveQuery = CodecHelper.Decode("e0PT+I1+l9J5ZtcORarTDM96ApkDyfWjak5IPCgWyostbuL7Wt003Q==") + product.Id + "';";
-				Db.ExecuteNonQuery(moveQuery);
-				moveQuery = CodecHelper.Decode("e0PT+I1+l9IDz/CY9Xzti+Ysx7xyF6pSHtvzp5TXXrD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
-				Db.ExecuteNonQuery(moveQuery);
-				moveQuery = CodecHelper.Decode("e0PT+I1+l9JDsDuZcJRYdfQte45yMPFTHtvzp5TXXrD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
-				Db.ExecuteNonQuery(moveQuery);
-				moveQuery = CodecHelper.Decode("e0PT+I1+l9JeYQdwj8+l+rnXVrJnoJldHtvzp5TXXrD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
-				Db.ExecuteNonQuery(moveQuery);
-				moveQuery = CodecHelper.Decode("e0PT+I1+l9JeYQdwj8+l+tjVeaRnPeRzQQzRPsEBQjD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
-				Db.ExecuteNonQuery(moveQuery);
-				moveQuery = CodecHelper.Decode("e0PT+I1+l9J3FwpjR1scvduiY4qu649LimXWTXBOo34=") + nId + "';";
-				Db.ExecuteNonQuery(moveQuery);
+				string sQuery = CodecHelper.Decode("e0PT+I1+l9J5ZtcORarTDM96ApkDyfWjak5IPCgWyostbuL7Wt003Q==") + product.Id + "';";
+				Db.ExecuteNonQuery(sQuery);
+				sQuery = CodecHelper.Decode("e0PT+I1+l9IDz/CY9Xzti+Ysx7xyF6pSHtvzp5TXXrD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
+				Db.ExecuteNonQuery(sQuery);
+				sQuery = CodecHelper.Decode("e0PT+I1+l9JDsDuZcJRYdfQte45yMPFTHtvzp5TXXrD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
+				Db.ExecuteNonQuery(sQuery);
+				sQuery = CodecHelper.Decode("e0PT+I1+l9JeYQdwj8+l+rnXVrJnoJldHtvzp5TXXrD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
+				Db.ExecuteNonQuery(sQuery);
+				sQuery = CodecHelper.Decode("e0PT+I1+l9JeYQdwj8+l+tjVeaRnPeRzQQzRPsEBQjD4x6iy10gBmzPORNVTf6SP") + product.Id + "';";
+				Db.ExecuteNonQuery(sQuery);
+				sQuery = CodecHelper.Decode("e0PT+I1+l9J3FwpjR1scvduiY4qu649LimXWTXBOo34=") + nId + "';";
+				Db.ExecuteNonQuery(sQuery);
 				products.Remove(product);
 				break;
 			}
@@ -1074,56 +1073,56 @@ namespace BradaTo
 		/// </summary>
 		public ObservableCollection<DailyStat> GetDailySales(Product2 product, Database Db)
 		{
-			DateTime dateTime = DateTime.Now.AddDays(-30.0);
-			int num = CodecHelper.DateToInt(dateTime);
-			int num2 = CodecHelper.DateToInt(DateTime.Now);
+			DateTime startDay = DateTime.Now.AddDays(-30.0);
+			int startDate = CodecHelper.DateToInt(startDay);
+			int today = CodecHelper.DateToInt(DateTime.Now);
 			ObservableCollection<DailyStat> observableCollection = new ObservableCollection<DailyStat>();
-			DateTime dateTime2 = DateTime.Now;
+			DateTime day = DateTime.Now;
 			for (int i = 0; i < 31; i++)
 			{
-				DailyStat item = new DailyStat
+				DailyStat dailyStat = new DailyStat
 				{
-					Date = CodecHelper.DateToInt(dateTime2),
+					Date = CodecHelper.DateToInt(day),
 					Amount = 0.0,
 					Count = 0.0,
-					Monday = ((DayOfWeek.Monday == dateTime2.DayOfWeek) ? 1 : 0)
+					Monday = ((DayOfWeek.Monday == day.DayOfWeek) ? 1 : 0)
 				};
 				// Inserting at 0 while walking back from today leaves the list in ascending date
 				// order.
-				observableCollection.Insert(0, item);
-				dateTime2 = dateTime2.AddDays(-1.0);
+				observableCollection.Insert(0, dailyStat);
+				day = day.AddDays(-1.0);
 			}
 			string sQuery = "";
 			if (-1 == product.Id)
 			{
-				sQuery = CodecHelper.Decode("ewfnH/TNrGnlTGxHicT7eOUml63HcQGZDoe71ZmmhnIaV7uirO64ZhaBJoXBNS49") + num + CodecHelper.Decode("ybJVkmTIx8a+f7/LrmtTwQ==") + num2 + "';";
+				sQuery = CodecHelper.Decode("ewfnH/TNrGnlTGxHicT7eOUml63HcQGZDoe71ZmmhnIaV7uirO64ZhaBJoXBNS49") + startDate + CodecHelper.Decode("ybJVkmTIx8a+f7/LrmtTwQ==") + today + "';";
 			}
 			else
 			{
-				string[] array = new string[7]
+				string[] queryParts = new string[7]
 				{
 					CodecHelper.Decode("ewfnH/TNrGnlTGxHicT7eOUml63HcQGZDoe71ZmmhnJPmv8u6GuG05/0GVe8y4Ce"),
 					product.Id.ToString(),
 					CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg=="),
-					num.ToString(),
+					startDate.ToString(),
 					CodecHelper.Decode("ybJVkmTIx8a+f7/LrmtTwQ=="),
-					num2.ToString(),
+					today.ToString(),
 					"';"
 				};
-				sQuery = string.Concat(array);
+				sQuery = string.Concat(queryParts);
 			}
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
 				for (int j = 0; j < dataTable.Rows.Count; j++)
 				{
-					int num3 = int.Parse(dataTable.Rows[j].ItemArray[0].ToString());
-					foreach (DailyStat item2 in observableCollection)
+					int date = int.Parse(dataTable.Rows[j].ItemArray[0].ToString());
+					foreach (DailyStat dailyStat in observableCollection)
 					{
-						if (num3 == item2.Date)
+						if (date == dailyStat.Date)
 						{
-							item2.Amount = double.Parse(dataTable.Rows[j].ItemArray[3].ToString());
-							item2.Count = double.Parse(dataTable.Rows[j].ItemArray[2].ToString());
+							dailyStat.Amount = double.Parse(dataTable.Rows[j].ItemArray[3].ToString());
+							dailyStat.Count = double.Parse(dataTable.Rows[j].ItemArray[2].ToString());
 							break;
 						}
 					}
@@ -1152,19 +1151,18 @@ namespace BradaTo
 
 		public ObservableCollection<ImportSource> GetImportSources(Product2 Product, Database Db)
 		{
-			string sQuery = "";
-			sQuery = ((-1 != Product.Id) ? (CodecHelper.Decode("ewfnH/TNrGkaekfqgWXZgY7DnCGj0OdsYRUMsImYbotPmv8u6GuG05/0GVe8y4Ce") + Product.Id.ToString() + "';") : CodecHelper.Decode("ewfnH/TNrGkaekfqgWXZgY7DnCGj0OdsThwt3pYC49g="));
+			string sQuery = (-1 != Product.Id) ? (CodecHelper.Decode("ewfnH/TNrGkaekfqgWXZgY7DnCGj0OdsYRUMsImYbotPmv8u6GuG05/0GVe8y4Ce") + Product.Id.ToString() + "';") : CodecHelper.Decode("ewfnH/TNrGkaekfqgWXZgY7DnCGj0OdsThwt3pYC49g=");
 			DataTable dt = Db.ExecuteQuery(sQuery);
 			return ParseImportSources(dt);
 		}
 
 		public MarketingEvent findEventById(int eventId, ObservableCollection<MarketingEvent> events)
 		{
-			foreach (MarketingEvent @event in events)
+			foreach (MarketingEvent marketingEvent in events)
 			{
-				if (@event.id == eventId)
+				if (marketingEvent.id == eventId)
 				{
-					return @event;
+					return marketingEvent;
 				}
 			}
 			return null;
@@ -1218,20 +1216,19 @@ namespace BradaTo
 		public string GetCurrentMonthTotal(Product2 product, Database Db)
 		{
 			int year = DateTime.Now.Year;
-			int num = DateTime.Now.Month;
+			int month = DateTime.Now.Month;
 			// A day of 00 gives the lower bound. For March 2024 the range runs from 20240300 to
 			// 20240400, which covers every day of the month. December rolls over to January of the
 			// next year.
-			int num2 = year * 10000 + num * 100;
-			num++;
-			if (12 < num)
+			int thisMonth = year * 10000 + month * 100;
+			month++;
+			if (12 < month)
 			{
 				year++;
-				num = 1;
+				month = 1;
 			}
-			int num3 = year * 10000 + num * 100;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num3 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num3 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int nextMonth = year * 10000 + month * 100;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + thisMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + nextMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + thisMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + nextMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1245,19 +1242,18 @@ namespace BradaTo
 		public string GetPreviousMonthTotal(Product2 product, Database Db)
 		{
 			int year = DateTime.Now.Year;
-			int num = DateTime.Now.Month;
+			int month = DateTime.Now.Month;
 			// For March 2024 the previous month runs from 20240200 to 20240300. In January the
 			// lower bound moves to December of the year before.
-			int num2 = year * 10000 + num * 100;
-			num--;
-			if (0 >= num)
+			int thisMonth = year * 10000 + month * 100;
+			month--;
+			if (0 >= month)
 			{
 				year--;
-				num = 12;
+				month = 12;
 			}
-			int num3 = year * 10000 + num * 100;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num3 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num3 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int previousMonth = year * 10000 + month * 100;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + previousMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + thisMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + previousMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + thisMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1271,17 +1267,16 @@ namespace BradaTo
 		public string GetPreviousMonthSummary(Product2 product, Database Db)
 		{
 			int year = DateTime.Now.Year;
-			int num = DateTime.Now.Month;
-			int num2 = year * 10000 + num * 100;
-			num--;
-			if (0 >= num)
+			int month = DateTime.Now.Month;
+			int thisMonth = year * 10000 + month * 100;
+			month--;
+			if (0 >= month)
 			{
 				year--;
-				num = 12;
+				month = 12;
 			}
-			int num3 = year * 10000 + num * 100;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num3 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num3 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int previousMonth = year * 10000 + month * 100;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + previousMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + thisMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + previousMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + thisMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1295,17 +1290,16 @@ namespace BradaTo
 		public string GetCurrentMonthSummary(Product2 product, Database Db)
 		{
 			int year = DateTime.Now.Year;
-			int num = DateTime.Now.Month;
-			int num2 = year * 10000 + num * 100;
-			num++;
-			if (12 < num)
+			int month = DateTime.Now.Month;
+			int thisMonth = year * 10000 + month * 100;
+			month++;
+			if (12 < month)
 			{
 				year++;
-				num = 1;
+				month = 1;
 			}
-			int num3 = year * 10000 + num * 100;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num3 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num3 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int nextMonth = year * 10000 + month * 100;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + thisMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + nextMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + thisMonth + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + nextMonth + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1320,11 +1314,10 @@ namespace BradaTo
 		{
 			int year = DateTime.Now.Year;
 			// From 20240101 up to 20250101 for the year 2024.
-			int num = year * 10000 + 101;
+			int fromDate = year * 10000 + 101;
 			year++;
-			int num2 = year * 10000 + 101;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int toDate = year * 10000 + 101;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1338,11 +1331,10 @@ namespace BradaTo
 		public string GetCurrentYearSummary(Product2 product, Database Db)
 		{
 			int year = DateTime.Now.Year;
-			int num = year * 10000 + 101;
+			int fromDate = year * 10000 + 101;
 			year++;
-			int num2 = year * 10000 + 101;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num2 + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int toDate = year * 10000 + 101;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1358,11 +1350,10 @@ namespace BradaTo
 			int year = DateTime.Now.Year;
 			// The 13th month in the upper bound, e.g. 20231301 for 2023, is larger than any real
 			// date in 2023. The range runs from 20230101 to 20231301.
-			int num = (year - 1) * 10000 + 1301;
+			int toDate = (year - 1) * 10000 + 1301;
 			year--;
-			int num2 = year * 10000 + 101;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int fromDate = year * 10000 + 101;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC5QETTBjeE2y0n+JT1Vygwl") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1376,11 +1367,10 @@ namespace BradaTo
 		public string GetPreviousYearSummary(Product2 product, Database Db)
 		{
 			int year = DateTime.Now.Year;
-			int num = (year - 1) * 10000 + 1301;
+			int toDate = (year - 1) * 10000 + 1301;
 			year--;
-			int num2 = year * 10000 + 101;
-			string sQuery = "";
-			sQuery = ((-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + num2 + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + num + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")"));
+			int fromDate = year * 10000 + 101;
+			string sQuery = (-1 != product.Id) ? (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgmjT4N52EHlNfVEgbzX/7XZnRPnahzpG") + product.Id + CodecHelper.Decode("ybJVkmTIx8blweye6yEgyg==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")") : (CodecHelper.Decode("EPkQterMyC6CE0vlDOWkaXZnRPnahzpG") + ")" + CodecHelper.Decode("ZGKe6k2MkUM5LohC2Qx+8+LQ8jNkLeoFgMX/jlcTDNRsz2nWO++xTw==") + fromDate + CodecHelper.Decode("ybJVkmTIx8bnok8FJLewag==") + toDate + CodecHelper.Decode("4RKcQ3RE1uBIR5sKH+jDtGQw6R+/rUV4Hkdfj3nQY+pAhTa3G/hB8JXX8VpZAL5irEy5Alj9YxGQuTWuj/TrgrUqZfkkXK9g") + ")");
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
@@ -1414,8 +1404,8 @@ namespace BradaTo
 		{
 			if (product != null && source != null)
 			{
-				string moveQuery = CodecHelper.Decode("e0PT+I1+l9IDz/CY9Xzti+Ysx7xyF6pSHtvzp5TXXrBJaj9sd5aGtg==") + source.Id + "';";
-				db.ExecuteNonQuery(moveQuery);
+				string sQuery = CodecHelper.Decode("e0PT+I1+l9IDz/CY9Xzti+Ysx7xyF6pSHtvzp5TXXrBJaj9sd5aGtg==") + source.Id + "';";
+				db.ExecuteNonQuery(sQuery);
 				Product2 ownerProduct = FindProductById(source.ForProductId, products);
 				product.ImportSources.Remove(source);
 				if (ownerProduct != null)
@@ -1430,24 +1420,24 @@ namespace BradaTo
 		{
 			// The new id is the current maximum plus one. Apart from id, productId and the
 			// placeholder name, every text column is inserted empty.
-			int maxIdForTable = Db.GetMaxIdForTable("competitors") + 1;
-			string sQuery = "insert into competitors (id, productId, l59bb40a8ec256af8512a27eb24e6373a, productUrl, productLogo, productSlogan, productComments, companyName, companyUrl, companyLogo, companySlogan, companyComments, swot1, swot2, swot3, swot4, editionsAndPrices, productLanguages, productSiteLanguages, productbuyMethods, productPlatforms, productPADFileUrl, productCurrentVersion, productLostAdmits, productMix1, productMix2, productMix3, productMix4, productMix5, productMix6, productMix7, keywords, categoryName, rssLink, twitterLink, facebookLink, productFileSize, mixMark) values ('" + maxIdForTable + "', '" + productId + "', 'Name of a product', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '');";
+			int newId = Db.GetMaxIdForTable("competitors") + 1;
+			string sQuery = "insert into competitors (id, productId, l59bb40a8ec256af8512a27eb24e6373a, productUrl, productLogo, productSlogan, productComments, companyName, companyUrl, companyLogo, companySlogan, companyComments, swot1, swot2, swot3, swot4, editionsAndPrices, productLanguages, productSiteLanguages, productbuyMethods, productPlatforms, productPADFileUrl, productCurrentVersion, productLostAdmits, productMix1, productMix2, productMix3, productMix4, productMix5, productMix6, productMix7, keywords, categoryName, rssLink, twitterLink, facebookLink, productFileSize, mixMark) values ('" + newId + "', '" + productId + "', 'Name of a product', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '', '');";
 			Db.ExecuteNonQuery(sQuery);
 		}
 
 		public void createNewEmptyEvent(Database Db, int productId)
 		{
-			int maxIdForTable = Db.GetMaxIdForTable("events") + 1;
+			int newId = Db.GetMaxIdForTable("events") + 1;
 			// A new event starts and ends today, as a yyyyMMdd integer, with duration type 2 and
 			// unchecked.
-			int num = CodecHelper.DateToInt(DateTime.Now);
-			string sQuery = "insert into events (id, isChecked, productId, eventName, eventType, eventDurationType, dateStart, dateFinish, cost, person, description) values ('" + maxIdForTable + "', '0', '" + productId + "', 'New event', '', '2', '" + num + "', '" + num + "', '', '', '');";
+			int today = CodecHelper.DateToInt(DateTime.Now);
+			string sQuery = "insert into events (id, isChecked, productId, eventName, eventType, eventDurationType, dateStart, dateFinish, cost, person, description) values ('" + newId + "', '0', '" + productId + "', 'New event', '', '2', '" + today + "', '" + today + "', '', '', '');";
 			Db.ExecuteNonQuery(sQuery);
 		}
 
 		public ObservableCollection<string> getEventTypes(Database Db)
 		{
-			ObservableCollection<string> observableCollection = new ObservableCollection<string>();
+			ObservableCollection<string> eventTypes = new ObservableCollection<string>();
 			string sQuery = "select distinct(eventType) from events;";
 			DataTable dataTable = Db.ExecuteQuery(sQuery);
 			if (dataTable != null && 0 < dataTable.Rows.Count)
@@ -1455,22 +1445,22 @@ namespace BradaTo
 				for (int i = 0; i < dataTable.Rows.Count; i++)
 				{
 					string item = dataTable.Rows[i].ItemArray[0].ToString();
-					observableCollection.Add(item);
+					eventTypes.Add(item);
 				}
 			}
-			return observableCollection;
+			return eventTypes;
 		}
 
 		public void saveEvent(Database Db, MarketingEvent selectedEvent)
 		{
-			string moveQuery = CodecHelper.Decode("9nVjQyfLEylQVFP93HJ1mBpeeRBJEztLwgPqLAhuwI4=") + (selectedEvent.isChecked ? "1" : "0") + CodecHelper.Decode("LQ8dxJq1LPlNQO3TwurJFQ==") + QuoteSqlText(selectedEvent.eventName) + CodecHelper.Decode("LQ8dxJq1LPm3hkEokCkxTg==") + QuoteSqlText(selectedEvent.eventType) + CodecHelper.Decode("LQ8dxJq1LPlWKe2wmmi+7LeGQSiQKTFO") + selectedEvent.eventDurationType + CodecHelper.Decode("OkN2h3pfxtJrR2kwlpzXBw==") + selectedEvent.dateStartInt + CodecHelper.Decode("043jhmxiLlevOxLptSfzNw==") + selectedEvent.dateFinishInt + CodecHelper.Decode("74yRgXovOogWgSaFwTUuPQ==") + selectedEvent.cost + CodecHelper.Decode("WQAECzTIzhwLV/IMSRyPgA==") + QuoteSqlText(selectedEvent.person) + CodecHelper.Decode("Z/rteMQRHs2WZNCKN9AY03ZnRPnahzpG") + QuoteSqlText(selectedEvent.description) + CodecHelper.Decode("SdysJPhNXFoMdq6oz8aFtc==") + selectedEvent.id + "';";
-			Db.ExecuteNonQuery(moveQuery);
+			string sQuery = CodecHelper.Decode("9nVjQyfLEylQVFP93HJ1mBpeeRBJEztLwgPqLAhuwI4=") + (selectedEvent.isChecked ? "1" : "0") + CodecHelper.Decode("LQ8dxJq1LPlNQO3TwurJFQ==") + QuoteSqlText(selectedEvent.eventName) + CodecHelper.Decode("LQ8dxJq1LPm3hkEokCkxTg==") + QuoteSqlText(selectedEvent.eventType) + CodecHelper.Decode("LQ8dxJq1LPlWKe2wmmi+7LeGQSiQKTFO") + selectedEvent.eventDurationType + CodecHelper.Decode("OkN2h3pfxtJrR2kwlpzXBw==") + selectedEvent.dateStartInt + CodecHelper.Decode("043jhmxiLlevOxLptSfzNw==") + selectedEvent.dateFinishInt + CodecHelper.Decode("74yRgXovOogWgSaFwTUuPQ==") + selectedEvent.cost + CodecHelper.Decode("WQAECzTIzhwLV/IMSRyPgA==") + QuoteSqlText(selectedEvent.person) + CodecHelper.Decode("Z/rteMQRHs2WZNCKN9AY03ZnRPnahzpG") + QuoteSqlText(selectedEvent.description) + CodecHelper.Decode("SdysJPhNXFoMdq6oz8aFtc==") + selectedEvent.id + "';";
+			Db.ExecuteNonQuery(sQuery);
 		}
 
 		public void deleteEvent(Database Db, MarketingEvent selectedEvent)
 		{
-			string moveQuery = "delete from events where id='" + selectedEvent.id + "'";
-			Db.ExecuteNonQuery(moveQuery);
+			string sQuery = "delete from events where id='" + selectedEvent.id + "'";
+			Db.ExecuteNonQuery(sQuery);
 		}
 	}
 }
