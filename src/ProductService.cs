@@ -1002,25 +1002,25 @@ namespace BradaTo
 					{
 						string country = dataTable.Rows[i].ItemArray[1].ToString();
 						bool anyMatchingValuesFound = false;
-						foreach (CountryStat item2 in list)
+						foreach (CountryStat countryStat in list)
 						{
-							if (item2.Country == country)
+							if (countryStat.Country == country)
 							{
-								item2.Count += int.Parse(dataTable.Rows[i].ItemArray[2].ToString());
-								item2.Amount += double.Parse(dataTable.Rows[i].ItemArray[3].ToString());
+								countryStat.Count += int.Parse(dataTable.Rows[i].ItemArray[2].ToString());
+								countryStat.Amount += double.Parse(dataTable.Rows[i].ItemArray[3].ToString());
 								anyMatchingValuesFound = true;
 								break;
 							}
 						}
 						if (!anyMatchingValuesFound)
 						{
-							CountryStat item = new CountryStat
+							CountryStat newCountryStat = new CountryStat
 							{
 								Country = dataTable.Rows[i].ItemArray[1].ToString(),
 								Count = int.Parse(dataTable.Rows[i].ItemArray[2].ToString()),
 								Amount = double.Parse(dataTable.Rows[i].ItemArray[3].ToString())
 							};
-							list.Add(item);
+							list.Add(newCountryStat);
 						}
 					}
 					// The collection view gives a sorted enumeration without changing list itself.
@@ -1030,18 +1030,16 @@ namespace BradaTo
 					}.View;
 					listCollectionView.SortDescriptions.Add(new SortDescription("Count", ListSortDirection.Descending));
 					listCollectionView.Refresh();
-					ObservableCollection<CountryStat> observableCollection = new ObservableCollection<CountryStat>();
+					ObservableCollection<CountryStat> topCountries = new ObservableCollection<CountryStat>();
+					foreach (CountryStat countryStat in listCollectionView)
 					{
-						foreach (CountryStat item3 in listCollectionView)
+						topCountries.Add(countryStat);
+						if (10 <= topCountries.Count)
 						{
-							observableCollection.Add(item3);
-							if (10 <= observableCollection.Count)
-							{
-								return observableCollection;
-							}
+							return topCountries;
 						}
-						return observableCollection;
 					}
+					return topCountries;
 				}
 			}
 			else
@@ -1050,18 +1048,18 @@ namespace BradaTo
 				DataTable dataTable2 = Db.ExecuteQuery(sQuery);
 				if (dataTable2 != null && 0 < dataTable2.Rows.Count)
 				{
-					ObservableCollection<CountryStat> observableCollection2 = new ObservableCollection<CountryStat>();
+					ObservableCollection<CountryStat> countries = new ObservableCollection<CountryStat>();
 					for (int j = 0; j < dataTable2.Rows.Count; j++)
 					{
-						CountryStat item = new CountryStat
+						CountryStat newCountryStat = new CountryStat
 						{
 							Country = dataTable2.Rows[j].ItemArray[1].ToString(),
 							Count = int.Parse(dataTable2.Rows[j].ItemArray[2].ToString()),
 							Amount = double.Parse(dataTable2.Rows[j].ItemArray[3].ToString())
 						};
-						observableCollection2.Add(item);
+						countries.Add(newCountryStat);
 					}
-					return observableCollection2;
+					return countries;
 				}
 			}
 			return null;
