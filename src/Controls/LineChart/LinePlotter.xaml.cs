@@ -35,11 +35,11 @@ namespace BradaTo.Controls.LineChart
         public double HoleSize
         {
             // Only a set through this wrapper redraws. A value set by binding or style goes to
-            // SetValue directly and does not call ConstructPiePieces.
+            // SetValue directly and does not call ConstructChart.
             set
             {
                 SetValue(HoleSizeProperty, value);
-                ConstructPiePieces();
+                ConstructChart();
             }
             get
             {
@@ -49,7 +49,7 @@ namespace BradaTo.Controls.LineChart
 
         private void PlottedPropertyChanged(object sender, EventArgs e)
         {
-            ConstructPiePieces();
+            ConstructChart();
         }
 
 		public LinePlotter()
@@ -69,7 +69,7 @@ namespace BradaTo.Controls.LineChart
             // The old collection and its items are let go, so they no longer redraw this plotter.
             if (e.OldValue is INotifyCollectionChanged)
             {
-                ((INotifyCollectionChanged)e.OldValue).CollectionChanged -= BoundCollectionCahnged;
+                ((INotifyCollectionChanged)e.OldValue).CollectionChanged -= BoundCollectionChanged;
             }
             if (e.OldValue is IEnumerable)
             {
@@ -82,11 +82,11 @@ namespace BradaTo.Controls.LineChart
             {
                 INotifyCollectionChanged incc =
                     (INotifyCollectionChanged)DataContext;
-                incc.CollectionChanged += new NotifyCollectionChangedEventHandler(BoundCollectionCahnged);
+                incc.CollectionChanged += new NotifyCollectionChangedEventHandler(BoundCollectionChanged);
             }
             // Draws first, then hooks the items now present so later edits to the plotted field
             // redraw too.
-            ConstructPiePieces();
+            ConstructChart();
             ObserveBoundCollectionChanges();
         }
 
@@ -94,7 +94,7 @@ namespace BradaTo.Controls.LineChart
         {
             if (e.PropertyName.Equals(PlottedProperty))
             {
-                ConstructPiePieces();
+                ConstructChart();
             }
         }
 
@@ -115,9 +115,9 @@ namespace BradaTo.Controls.LineChart
             }
         }
 
-        private void BoundCollectionCahnged(object sender, NotifyCollectionChangedEventArgs e)
+        private void BoundCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            ConstructPiePieces();
+            ConstructChart();
             ObserveBoundCollectionChanges();
         }
         /// <summary>
@@ -135,7 +135,7 @@ namespace BradaTo.Controls.LineChart
         /// Rebuilds the whole chart: guide lines, price labels, filled area, line segments and
         /// point markers.
         /// </summary>
-        private void ConstructPiePieces()
+        private void ConstructChart()
         {
             CollectionView cv = (CollectionView)System.Windows.Data.CollectionViewSource.GetDefaultView(DataContext);
             if (null == cv) return;
@@ -359,9 +359,9 @@ namespace BradaTo.Controls.LineChart
         /// <summary>
         /// Every coordinate comes from ActualWidth and ActualHeight, so any resize redraws.
         /// </summary>
-        private void PiePlotter_SizeChanged(object sender, SizeChangedEventArgs e)
+        private void LinePlotter_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            ConstructPiePieces();
+            ConstructChart();
         }
     }
 }
