@@ -271,14 +271,14 @@ namespace BradaTo.DataClasses
         /// </summary>
         public bool IsWeb
         {
-            get { return ( this._sourceType == (int)CodecHelper.Constants.SourceType.Web ) ? true : false; }
-            set { this._sourceType = ( value == true ? (int)CodecHelper.Constants.SourceType.Web : (int)CodecHelper.Constants.SourceType.File ); }
+            get { return this._sourceType == (int)CodecHelper.Constants.SourceType.Web; }
+            set { this._sourceType = ( value ? (int)CodecHelper.Constants.SourceType.Web : (int)CodecHelper.Constants.SourceType.File ); }
         }
 
         public bool IsFile
         {
-            get { return ( this._sourceType == (int)CodecHelper.Constants.SourceType.File ) ? true : false; }
-            set { this._sourceType = ( value == true ? (int)CodecHelper.Constants.SourceType.File : (int)CodecHelper.Constants.SourceType.Web ); }
+            get { return this._sourceType == (int)CodecHelper.Constants.SourceType.File; }
+            set { this._sourceType = ( value ? (int)CodecHelper.Constants.SourceType.File : (int)CodecHelper.Constants.SourceType.Web ); }
         }
 
         public string VendorId
