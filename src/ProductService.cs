@@ -90,8 +90,8 @@ namespace BradaTo
 			{
 				if (0 < item.IndexOf(":" + country + ":"))
 				{
-					string[] array = item.Split(':');
-					return array[0];
+					string[] fields = item.Split(':');
+					return fields[0];
 				}
 			}
 			return country;
@@ -217,7 +217,7 @@ namespace BradaTo
 			// keeps numeric comparison in date order.
 			int today = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
 			int startDate = startDay.Year * 10000 + startDay.Month * 100 + startDay.Day;
-			string[] array = new string[7]
+			string[] queryParts = new string[7]
 			{
 				CodecHelper.Decode("ewfnH/TNrGnlTGxHicT7eOUml63HcQGZDoe71ZmmhnKUqLR2r3eMg3ZnRPnahzpG"),
 				today.ToString(),
@@ -227,7 +227,7 @@ namespace BradaTo
 				productId.ToString(),
 				CodecHelper.Decode("GpTCibMZJK4=")
 			};
-			DataTable dataTable = Db.ExecuteQuery(string.Concat(array));
+			DataTable dataTable = Db.ExecuteQuery(string.Concat(queryParts));
 			if (dataTable != null && 0 < dataTable.Rows.Count)
 			{
 				for (int i = 0; i < dataTable.Rows.Count; i++)
